@@ -142,6 +142,23 @@ namespace WifiC4Config.Command
                 // Dictionary item 5006 carries the PC's local time as text.
                 var dict = DictItemManager.Instance.CreateDict(5006, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 UsbHidDevice.Instance.SendMessage(new WriteDict(dict));
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 重启设备
+        /// </summary>
+        /// <returns></returns>
+        public bool Restart()
+        {
+            if (this.IsDeviceInserted)
+            {
+                if (!UsbHidDevice.Instance.IsDeviceConnected)
+                    UsbHidDevice.Instance.OpenDevice(int.Parse(vid, System.Globalization.NumberStyles.HexNumber), int.Parse(pid, System.Globalization.NumberStyles.HexNumber));
+                UsbHidDevice.Instance.SendMessage(new RestartDevice());
+                return true;
             }
             return false;
         }

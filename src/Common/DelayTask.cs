@@ -30,7 +30,7 @@ namespace WifiC4Config.Common
         {
             if (thread != null)
             {
-                if (thread.ThreadState == ThreadState.Running)
+                if (thread.IsAlive)
                     thread.Abort();
             }
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Text;
+using System.Xml.Serialization;
 
 namespace WifiC4Config.Command.Model
 {
@@ -29,6 +30,7 @@ namespace WifiC4Config.Command.Model
 
         public int MaxValue { get; set; }
 
+        [XmlIgnore]
         public Dictionary<string,string> ValueDescription { get; set; }
 
         /// <summary>
