@@ -107,6 +107,7 @@ namespace WifiC4Config.Tests
             Assert.Equal(new byte[] { 1, 1, 2, 4, 0x3F, 0xC0, 0, 0 }, encode(DataTypes.FLOAT, "1.5"));
             Assert.Equal(new byte[] { 1, 1, 2, 4, 0x20, 0x26, 0x12, 0x14 }, encode(DataTypes.BCD, "20261214"));
             Assert.Equal(new byte[] { 1, 1, 2, 1, 0x41 }, encode(DataTypes.CHAR, "A"));
+            Assert.Equal(new byte[] { 1, 1, 2, 1, 0xFE }, encode(DataTypes.INT8S, "-2"));
         }
 
         [Fact]
@@ -127,11 +128,15 @@ namespace WifiC4Config.Tests
         [InlineData(DataTypes.INT16U, 1, 100, 0, "100", "")]
         [InlineData(DataTypes.INT16U, 1, 100, 0, "101", "取值范围在1和100之间")]
         [InlineData(DataTypes.INT8U, 0, 0, 0, "256", "输入格式错误")]
+        [InlineData(DataTypes.INT8S, -10, 10, 0, "-5", "")]
         [InlineData(DataTypes.FLOAT, 0, 0, 0, "x", "输入格式错误")]
         [InlineData(DataTypes.CHAR, 0, 0, 0, "ab", "输入格式错误")]
         [InlineData(DataTypes.STRING, 0, 1, 3, "abcd", "长度溢出")]
+        [InlineData(DataTypes.STRING, 0, 0, 3, "abcd", "长度溢出")]
         [InlineData(DataTypes.STRING, 0, 0, 0, null, "输入格式错误")]
         [InlineData(DataTypes.IP, 0, 0, 0, "1.2.x.4", "输入格式错误")]
+        [InlineData(DataTypes.IP, 0, 0, 0, "1.2.3.256", "输入格式错误")]
+        [InlineData(DataTypes.IP, 0, 0, 0, "1.2.3", "输入格式错误")]
         [InlineData(DataTypes.BCD, 0, 0, 0, "2026121G", "输入格式错误")]
         [InlineData(DataTypes.BCD, 0, 0, 0, "2026121", "输入格式错误")]
         public void VerifyChecksFormatAndRange(DataTypes type, int min, int max, int length, string value, string expected)

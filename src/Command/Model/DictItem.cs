@@ -45,8 +45,8 @@ namespace WifiC4Config.Command.Model
 
         /// <summary>
         /// Checks text against DataType before it is written. When MinValue and MaxValue are both
-        /// 0, no range is checked. On success msg is empty. Convert parses a null string as zero
-        /// for the numeric types.
+        /// 0, no range is checked. A STRING's length is checked unless Length is 0. On success msg
+        /// is empty. Convert parses a null string as zero for the numeric types.
         /// </summary>
         public bool Verify(string strValue,out string msg)
         {
@@ -57,10 +57,10 @@ namespace WifiC4Config.Command.Model
                 case DataTypes.INT8S:
                     try
                     {
-                        // Text outside 0-255 throws an overflow and reports a format error, not
-                        // the range message. The same applies to each numeric type's own limits
-                        // below.
-                        byte value = Convert.ToByte(strValue, 10);
+                        // Text outside 0-255 (-128-127 for INT8S) throws an overflow and reports a
+                        // format error, not the range message. The same applies to each numeric
+                        // type's own limits below.
+                        int value = DataType == DataTypes.INT8S ? Convert.ToSByte(strValue, 10) : Convert.ToByte(strValue, 10);
                         if (MinValue == 0 && MaxValue == 0)
                             return true;
                         else if(value>=MinValue && value<= MaxValue) 
@@ -207,7 +207,7 @@ namespace WifiC4Config.Command.Model
                     {
                         // A null value throws here and reports a format error.
                         byte[] bytes = Encoding.UTF8.GetBytes(strValue);
-                        if (MinValue == 0 && MaxValue == 0)
+                        if (Length == 0)
                             return true;
                         else if (bytes.Length <= Length)
                             return true;
@@ -226,15 +226,18 @@ namespace WifiC4Config.Command.Model
                     try
                     {
                         List<byte> data = new List<byte>();
-                        // Each dot-separated part must parse as an unsigned 16-bit number,
-                        // otherwise a format error is returned.
+                        // Four dot-separated parts, each 0-255, otherwise a format error is
+                        // returned.
                         string[] ipArray=strValue.Split('.');
                         foreach (var ip in ipArray)
                         {
-                            data.Add((byte)ushort.Parse(ip));
+                            data.Add(byte.Parse(ip));
                         }
                         byte[] ipData = data.ToArray();
-                        return true;
+                        if (ipData.Length == 4)
+                            return true;
+                        msg = "输入格式错误";
+                        return false;
                     }
                     catch
                     {

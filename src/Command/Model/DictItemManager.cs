@@ -88,7 +88,7 @@ namespace WifiC4Config.Command.Model
 
         /// <summary>
         /// Integers and FLOAT go high byte first in their own width. Each value is read as Verify
-        /// reads it: INT8S as 0-255, and each IP part as a 16-bit number cast to a byte.
+        /// reads it.
         /// </summary>
         private static byte[] ValueToBytes(DataTypes dataType, string value)
         {
@@ -97,13 +97,13 @@ namespace WifiC4Config.Command.Model
             {
                 case DataTypes.INT8U:
                 case DataTypes.INT8S:
-                    return new byte[] { byte.Parse(value) };
+                    return new byte[] { dataType == DataTypes.INT8S ? (byte)sbyte.Parse(value) : byte.Parse(value) };
                 case DataTypes.CHAR:
                     return new byte[] { (byte)char.Parse(value) };
                 case DataTypes.STRING:
                     return Encoding.UTF8.GetBytes(value);
                 case DataTypes.IP:
-                    return value.Split('.').Select(a => (byte)ushort.Parse(a)).ToArray();
+                    return value.Split('.').Select(a => byte.Parse(a)).ToArray();
                 case DataTypes.BCD:
                     return Extensions.ToHexBytes(value);
                 case DataTypes.INT16U:
@@ -133,7 +133,7 @@ namespace WifiC4Config.Command.Model
             {
                 case DataTypes.INT8U:
                 case DataTypes.INT8S:
-                    return bytes[0].ToString();
+                    return dataType == DataTypes.INT8S ? ((sbyte)bytes[0]).ToString() : bytes[0].ToString();
                 case DataTypes.CHAR:
                     return ((char)bytes[0]).ToString();
                 case DataTypes.STRING:
