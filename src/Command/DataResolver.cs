@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel.DataAnnotations;
 using WifiC4Config.Common;
 using WifiC4Config.Command.Data;
 using WifiC4Config.Command.Model;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.ComponentModel.DataAnnotations;
 using WifiC4Config.Command.Model;
 
 namespace WifiC4Config.Command
