@@ -14,7 +14,7 @@ namespace WifiC4Config.Command
             get { return _MessageData; }
         }
 
-        public static byte[] couData = new byte[256];
+        public static byte[] LastMessageData = new byte[256];
 
         /// <summary>
         /// Frame: command 32, a one-byte id count, then each id as two bytes, high byte first.
@@ -34,7 +34,7 @@ namespace WifiC4Config.Command
                 bts.AddRange(intBytes);
           
             }
-            couData = Extensions.CreateCommandMessage(bts);
+            LastMessageData = Extensions.CreateCommandMessage(bts);
             _MessageData = Extensions.CreateCommandMessage(bts);
         }
 
