@@ -212,7 +212,7 @@ namespace WifiC4Config.Command.Model
                             return true;
                         else
                         {
-                            msg = string.Format("长度溢出");
+                            msg = "长度溢出";
                             return false;
                         }
                     }
@@ -232,8 +232,7 @@ namespace WifiC4Config.Command.Model
                         {
                             data.Add(byte.Parse(ip));
                         }
-                        byte[] ipData = data.ToArray();
-                        if (ipData.Length == 4)
+                        if (data.Count == 4)
                             return true;
                         msg = "输入格式错误";
                         return false;
@@ -248,7 +247,7 @@ namespace WifiC4Config.Command.Model
                     try
                     {
                         // Accepted whenever Extensions.ToHexBytes does not throw.
-                        var bytes= Extensions.ToHexBytes(strValue);
+                        Extensions.ToHexBytes(strValue);
                         return true;
                     }
                     catch
